@@ -44,7 +44,7 @@ namespace brivinor
                         // If there's a TAG file, it's already written
                         if(excludetagged)
                         {
-                            string new_file_name = Path.GetDirectoryName(item) + "\\" + Path.GetFileNameWithoutExtension(item) + ".TAG";
+                            string new_file_name = Path.Combine(Path.GetDirectoryName(item), Path.GetFileNameWithoutExtension(item) + ".TAG");
                             // Look if it Contains TAG
                             if(!tags_found.Contains(new_file_name))
                             {
@@ -68,7 +68,7 @@ namespace brivinor
                     {
                         // Record folder name for future use
                         string FolderName;
-                        string [] str = Path.GetDirectoryName(item).Split('\\');
+                        string [] str = Path.GetDirectoryName(item).Split(Path.DirectorySeparatorChar);
 
                         // If we match a subfolder like VIDEO_TS, we need to get the parent folder, so check for that first
                         if(str[str.Count() - 1] == EvaConst.RIP_FOLDERS[0] || str[str.Count() - 1] == EvaConst.RIP_FOLDERS[1])
@@ -79,7 +79,7 @@ namespace brivinor
                         // Work out the tag file
                         if(excludetagged)
                         {
-                            string new_file_name = Path.GetDirectoryName(item) + "\\" + Path.GetFileNameWithoutExtension(item) + ".TAG";
+                            string new_file_name = Path.Combine(Path.GetDirectoryName(item), Path.GetFileNameWithoutExtension(item) + ".TAG");
                             // Look if it Contains TAG
                             if(!tags_found.Contains(new_file_name))
                             {

@@ -639,8 +639,8 @@ namespace brivinor
 		void ClearDBToolStripMenuItemClick(object sender, EventArgs e)
 		{
 			if(MessageBox.Show("Do you really want to clear the database contents?","Clear DB",MessageBoxButtons.OKCancel)==DialogResult.OK){
-				string dataFolder=Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)+"\\brivinor";
-				string databaseFile=dataFolder+"\\brivinor.db3";
+				string dataFolder=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),"brivinor");
+				string databaseFile=Path.Combine(dataFolder,"brivinor.db3");
 				if(File.Exists(databaseFile)) {
 					try {
 						DbConnection connection=new SQLiteConnection("Data Source="+databaseFile);
@@ -683,6 +683,7 @@ namespace brivinor
 		void SaveSettings()
 		{
 			//*********saving settings***********
+			Preferences.SaveImageinTAG=saveImageMenuOptions.Checked;
 			Preferences.Save();
 		}
 		
@@ -700,6 +701,7 @@ namespace brivinor
 			}
 			titleOptionsToolStripMenuItem.Checked=Preferences.TitleOptions;
 			preferOriginalTitleToolStripMenuItem.Checked=Preferences.UseOriginalTitle;
+			useFilenameAsTitleToolStripMenuItem.Checked=Preferences.UseFilenameAsTitle;
 			excludeTaggedFileMenuOptions.Checked=Preferences.ExcludeTaggedFiles;
 			subfoldersToolStripMenuItem.Checked=Preferences.SearchSubfolders;
 			loadNFOFileToolStripMenuItem.Checked=Preferences.UseNFOfiles;

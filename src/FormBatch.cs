@@ -1482,9 +1482,9 @@ namespace brivinor
         {
 			try
 			{
-                string myProfile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + '\\' + "brivinor";
+                string myProfile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "brivinor");
                 if (!Directory.Exists(myProfile)) Directory.CreateDirectory(myProfile);
-                db3file = myProfile + '\\' + "brivinor.db3";
+                db3file = Path.Combine(myProfile, "brivinor.db3");
 
 				if(!File.Exists(db3file))
 				{

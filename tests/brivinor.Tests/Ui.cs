@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace brivinor.Tests
+{
+    // Drives the program's forms as the program joins them: their own handlers and controls, by name.
+    static class Ui
+    {
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        static Ui()
+        {
+            // Windows always has this key; Mono's registry does not (Utils.JITDebuggerActive opens it).
+            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Internet Explorer\Main").Close();
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            FieldInfo f = t.GetField(name, All);
+            return (T)f.GetValue(o is Type ? null : o);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            foreach (MethodInfo m in o.GetType().GetMethods(All))
+                if (m.Name == name && m.GetParameters().Length == args.Length)
+                    return m.Invoke(o, args);
+            throw new MissingMethodException(name);
+        }
+
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        public static void Check(object form, string item, bool value)
+        {
+            object c = form.GetType().GetField(item, All).GetValue(form);
+            PropertyInfo p = c.GetType().GetProperty("Checked");
+            p.SetValue(c, value);
+        }
+
+        public static void Key(object form, string handler, char key)
+        {
+            Call(form, handler, null, new KeyPressEventArgs(key));
+        }
+
+        public static Form1 StartMain()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        // Runs act; every modal form that opens meanwhile is handed to onForm.
+        public static void WithDialogs(Action<Form> onForm, Action act)
+        {
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                {
+                    if (f.Modal && f.Visible && !seen.Contains(f))
+                    {
+                        seen.Add(f);
+                        onForm(f);
+                    }
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms)
+                yield return f;
+        }
+
+        // Answers every message box with result; returns their texts.
+        public static List<string> Answer(DialogResult result, Action act)
+        {
+            List<string> texts = new List<string>();
+            WithDialogs(f =>
+            {
+                FieldInfo text = f.GetType().GetField("msgbox_text", All);
+                texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                f.DialogResult = result;
+            }, act);
+            return texts;
+        }
+
+        public static string TempFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "brivinor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static void Wait(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < end)
+                Application.DoEvents();
+        }
+    }
+}
