@@ -751,6 +751,7 @@ namespace brivinor
 		}
 		void Form1SizeChanged(object sender, EventArgs e)
 		{
+			if (form_width==0) return; // Mono raises SizeChanged inside InitializeComponent, before the layout is recorded
 			int ww=this.Width;
 			if (ww<830) {
 				this.Width=830;

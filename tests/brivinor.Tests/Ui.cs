@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -19,6 +21,14 @@ namespace brivinor.Tests
         {
             // Windows always has this key; Mono's registry does not (Utils.JITDebuggerActive opens it).
             Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Internet Explorer\Main").Close();
+            // As ./run.sh does: the engine stand-in for WebBrowser, and the sites stand-in as the HTTP proxy.
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            new Sites.Server(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "titles.tsv")).Start();
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port + "/");
         }
 
         public static T Get<T>(object o, string name)
