@@ -77,7 +77,11 @@ namespace Mono.WebKit
             return name.Equals("classname", StringComparison.OrdinalIgnoreCase) ? "class" : name.ToLowerInvariant();
         }
 
-        public IElementCollection GetElementsByTagName(string id) { return owner.Elements(node.Descendants(id.ToLowerInvariant())); }
+        public IElementCollection GetElementsByTagName(string id)
+        {
+            string name = id.ToLowerInvariant();
+            return owner.Elements(node.Descendants(name == "p" ? Document.QuirksP : name));
+        }
         public void ScrollIntoView(bool alignWithTop) { }
         public void SetAttribute(string name, string value) { node.SetAttributeValue(Name(name), value); }
 
@@ -100,13 +104,14 @@ namespace Mono.WebKit
         public string OuterHTML { get { return node.OuterHtml; } set { } }
         public string Style { get; set; }
         public int TabIndex { get; set; }
-        public string TagName { get { return node.Name.ToUpperInvariant(); } }
+        public string TagName { get { return node.Name == Document.QuirksP ? "P" : node.Name.ToUpperInvariant(); } }
         public bool Disabled { get; set; }
         public Stream ContentStream { get { return null; } }
     }
 
     class Document : Element, IDocument
     {
+        internal const string QuirksP = "quirks-p";
         readonly string url;
         readonly Dictionary<HtmlNode, Node> nodes = new Dictionary<HtmlNode, Node>();
 
@@ -118,7 +123,9 @@ namespace Mono.WebKit
         static HtmlNode Parse(string html)
         {
             HtmlDocument doc = new HtmlDocument();
-            doc.LoadHtml(html);
+            // Internet Explorer (quirks mode) keeps a TABLE inside a P; HtmlAgilityPack would end the P,
+            // so P is parsed under another name and shown as P again (see Element.TagName).
+            doc.LoadHtml(Regex.Replace(html, @"<(/?)p(?=[\s>])", "<$1" + QuirksP, RegexOptions.IgnoreCase));
             // Internet Explorer puts a table's rows in a TBODY
             foreach (HtmlNode table in new List<HtmlNode>(doc.DocumentNode.Descendants("table")))
             {

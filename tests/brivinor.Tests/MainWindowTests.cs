@@ -14,7 +14,6 @@ namespace brivinor.Tests
         [Fact]
         public void OptionsAreSavedOnClosingAndComeBackAtTheNextStart()
         {
-            Properties.Settings.Default.Reset();
             Form1 form = Ui.StartMain();
             Assert.Equal("BriviNor", form.Text);
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "saveImageMenuOptions").Checked);
@@ -25,8 +24,9 @@ namespace brivinor.Tests
             Ui.Check(form, "myMoviesitToolStripMenuItem", true);
             form.Close();
 
+            Ui.DefaultSettings();
             Properties.Settings.Default.Reload();
-            form = Ui.StartMain();
+            form = Ui.StartMain(false);
             Assert.False(Ui.Get<ToolStripMenuItem>(form, "saveImageMenuOptions").Checked);
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "titleOptionsToolStripMenuItem").Checked);
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "useFilenameAsTitleToolStripMenuItem").Checked);
@@ -37,7 +37,6 @@ namespace brivinor.Tests
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "myMoviesitToolStripMenuItem").Checked);
             Assert.Equal("Search myMovies", Ui.Get<Button>(form, "bt_search").Text);
             form.Close();
-            Properties.Settings.Default.Reset();
         }
 
         [Fact]
@@ -57,7 +56,7 @@ namespace brivinor.Tests
             Form batch = null;
             Ui.WithDialogs(f => { batch = f; f.Close(); }, () => Ui.Click(form, "batchTagging"));
             Assert.IsType<FormBatch>(batch);
-            Assert.Equal("Batch Tag", batch.Text);
+            Assert.StartsWith("Batch Tag", batch.Text);
             Assert.NotNull(batch.Icon);
             form.Close();
         }

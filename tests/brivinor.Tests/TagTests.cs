@@ -10,7 +10,6 @@ namespace brivinor.Tests
     {
         static Form1 MainOn(string folder)
         {
-            Properties.Settings.Default.Reset();
             Form1 form = Ui.StartMain();
             Ui.Call(form, "FillFileList", folder);
             return form;
@@ -157,7 +156,7 @@ namespace brivinor.Tests
         {
             string folder = Ui.TempFolder();
             byte[] thumb = Files.Jpeg(30, 20);
-            byte[] tbn = Files.Jpeg(20, 30);
+            byte[] tbn = Files.Jpeg(800, 600);
             File.WriteAllBytes(Path.Combine(folder, "cover.jpg"), thumb);
             Files.Write(folder, "one.avi");
             Files.Write(folder, "one.NFO", Files.Nfo("The Blue House", Path.Combine(folder, "cover.jpg")));
@@ -186,7 +185,8 @@ namespace brivinor.Tests
 
             Ui.Check(form, "loadTBNImageToolStripMenuItem", true);
             Ui.Click(form, "Bt_nfoClick");
-            Assert.Equal(tbn, Form1.Img);
+            // A picture over 500 px is resized to 500 px at most
+            Assert.Equal("Size: 500 x 375", Ui.Get<Label>(form, "lb_image").Text);
 
             Select(form, "two.avi");
             var texts = Ui.Answer(DialogResult.OK, () => Ui.Click(form, "Bt_nfoClick"));

@@ -63,8 +63,17 @@ namespace brivinor.Tests
             Call(form, handler, null, new KeyPressEventArgs(key));
         }
 
-        public static Form1 StartMain()
+        // Every option at its default, as on a first start
+        public static void DefaultSettings()
         {
+            foreach (System.Configuration.SettingsProperty p in Properties.Settings.Default.Properties)
+                Properties.Settings.Default[p.Name] = bool.Parse((string)p.DefaultValue);
+        }
+
+        public static Form1 StartMain(bool defaults = true)
+        {
+            if (defaults)
+                DefaultSettings();
             Form1 form = new Form1();
             form.Show();
             Application.DoEvents();

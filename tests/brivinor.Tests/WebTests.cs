@@ -33,7 +33,7 @@ namespace brivinor.Tests
             Ui.Click(form, "Bt_searchClick");
             WaitForPage(form);
             WebBrowser browser = Ui.Get<WebBrowser>(form, "browser");
-            Assert.Equal("http://www.imdb.com/title/tt0100001/", browser.Url.ToString());
+            Assert.Equal("http://www.imdb.com/title/tt0100001/", browser.Url.AbsoluteUri);
             Assert.True(Ui.Get<Button>(form, "bt_fill").Enabled);
 
             Ui.Click(form, "Bt_fillClick");
@@ -45,6 +45,87 @@ namespace brivinor.Tests
             Assert.StartsWith("A family moves into a blue house", Ui.Get<TextBox>(form, "tb_plot").Text);
             Assert.Equal(3, Ui.Get<ComboBox>(form, "cb_rating").SelectedIndex);
             Assert.Equal("Size: 214 x 317", Ui.Get<Label>(form, "lb_image").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void EnterSearchesGoogleItAndBackNavigateAndFormFillIsEnabledOnlyOnATitlePage()
+        {
+            string folder = Ui.TempFolder();
+            Files.Write(folder, "Night.Train.avi");
+            Form1 form = MainOn(folder);
+            WebBrowser browser = Ui.Get<WebBrowser>(form, "browser");
+            Button fill = Ui.Get<Button>(form, "bt_fill");
+            Ui.Get<TextBox>(form, "tb_search").Text = "Night Train";
+            Ui.Key(form, "Tb_searchKeyPress", '\r');
+            WaitForPage(form);
+            Assert.Equal("http://www.imdb.com/find?s=tt&q=Night%20Train", browser.Url.AbsoluteUri);
+            Assert.False(fill.Enabled);
+            IMDBSearchParser results = new IMDBSearchParser(browser.Document);
+            Assert.True(results.Parse());
+            Assert.Equal(new[] { "Night Train (1998)", "Night Train (2012)" }, results.GetTitles());
+
+            Ui.Get<TextBox>(form, "tb_search").Text = "the silent river";
+            Ui.Click(form, "Bt_searchClick");
+            WaitForPage(form);
+            Assert.True(fill.Enabled);
+
+            Ui.Click(form, "Bt_googleClick");
+            WaitForPage(form);
+            Assert.Equal("http://www.google.it/search?q=the%20silent%20river", browser.Url.AbsoluteUri);
+            Assert.Equal("http://www.imdb.com/title/tt0100004/", browser.Document.GetElementsByTagName("A")[0].GetAttribute("href"));
+            Assert.False(fill.Enabled);
+
+            Ui.Click(form, "Bt_backClick");
+            WaitForPage(form);
+            Assert.Equal("http://www.imdb.com/title/tt0100004/", browser.Url.AbsoluteUri);
+            Assert.True(fill.Enabled);
+            form.Close();
+        }
+
+        [Fact]
+        public void TitleOptionsPickTheOriginalTitleOrTheFilename()
+        {
+            string folder = Ui.TempFolder();
+            Files.Write(folder, "The.Blue.House.avi");
+            Form1 form = MainOn(folder);
+            Ui.Get<TextBox>(form, "tb_search").Text = "The Blue House";
+            Ui.Click(form, "Bt_searchClick");
+            WaitForPage(form);
+            Ui.Check(form, "titleOptionsToolStripMenuItem", true);
+            Ui.Check(form, "preferOriginalTitleToolStripMenuItem", true);
+            Ui.Click(form, "Bt_fillClick");
+            Assert.Equal("La maison bleue", Ui.Get<TextBox>(form, "tb_title").Text);
+
+            Ui.Check(form, "useFilenameAsTitleToolStripMenuItem", true);
+            Ui.Click(form, "Bt_fillClick");
+            Assert.Equal("The.Blue.House", Ui.Get<TextBox>(form, "tb_title").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void SaveBigFolderJpgAndSaveFanArtDownloadTheBigImages()
+        {
+            string folder = Ui.TempFolder();
+            Files.Write(folder, "river.mkv");
+            Form1 form = MainOn(folder);
+            Ui.Get<TextBox>(form, "tb_search").Text = "The Silent River";
+            Ui.Click(form, "Bt_searchClick");
+            WaitForPage(form);
+            Ui.Check(form, "enableFanArtDownloadToolStripMenuItem", true);
+            Ui.Check(form, "saveFolderjpgToolStripMenuItem", true);
+            Ui.Check(form, "saveBigFolderjpgToolStripMenuItem", true);
+            Ui.Click(form, "Bt_fillClick");
+            Ui.Click(form, "Bt_saveClick");
+            using (var big = System.Drawing.Image.FromFile(Path.Combine(folder, "Folder.jpg")))
+                Assert.Equal(new System.Drawing.Size(1000, 1480), big.Size);
+
+            Assert.True(Ui.Get<Button>(form, "bt_fanart").Enabled);
+            Ui.Click(form, "Bt_fanartClick");
+            Assert.Equal(new[] { "river_fan-art_1.jpg", "river_fan-art_2.jpg" },
+                         Directory.GetFiles(folder, "*fan-art*").Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            using (var still = System.Drawing.Image.FromFile(Path.Combine(folder, "river_fan-art_2.jpg")))
+                Assert.Equal(new System.Drawing.Size(1280, 720), still.Size);
             form.Close();
         }
     }
