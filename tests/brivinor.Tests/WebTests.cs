@@ -17,6 +17,13 @@ namespace brivinor.Tests
             return form;
         }
 
+        static void Search(Form1 form, string text)
+        {
+            Ui.Get<TextBox>(form, "tb_search").Text = text;
+            Ui.Click(form, "Bt_searchClick");
+            WaitForPage(form);
+        }
+
         static void WaitForPage(Form1 form)
         {
             WebBrowser browser = Ui.Get<WebBrowser>(form, "browser");
@@ -29,9 +36,7 @@ namespace brivinor.Tests
             string folder = Ui.TempFolder();
             Files.Write(folder, "The.Blue.House.avi");
             Form1 form = MainOn(folder);
-            Ui.Get<TextBox>(form, "tb_search").Text = "the blue house";
-            Ui.Click(form, "Bt_searchClick");
-            WaitForPage(form);
+            Search(form, "the blue house");
             WebBrowser browser = Ui.Get<WebBrowser>(form, "browser");
             Assert.Equal("http://www.imdb.com/title/tt0100001/", browser.Url.AbsoluteUri);
             Assert.True(Ui.Get<Button>(form, "bt_fill").Enabled);
@@ -65,9 +70,7 @@ namespace brivinor.Tests
             Assert.True(results.Parse());
             Assert.Equal(new[] { "Night Train (1998)", "Night Train (2012)" }, results.GetTitles());
 
-            Ui.Get<TextBox>(form, "tb_search").Text = "the silent river";
-            Ui.Click(form, "Bt_searchClick");
-            WaitForPage(form);
+            Search(form, "the silent river");
             Assert.True(fill.Enabled);
 
             Ui.Click(form, "Bt_googleClick");
@@ -89,9 +92,7 @@ namespace brivinor.Tests
             string folder = Ui.TempFolder();
             Files.Write(folder, "The.Blue.House.avi");
             Form1 form = MainOn(folder);
-            Ui.Get<TextBox>(form, "tb_search").Text = "The Blue House";
-            Ui.Click(form, "Bt_searchClick");
-            WaitForPage(form);
+            Search(form, "The Blue House");
             Ui.Check(form, "titleOptionsToolStripMenuItem", true);
             Ui.Check(form, "preferOriginalTitleToolStripMenuItem", true);
             Ui.Click(form, "Bt_fillClick");
@@ -109,9 +110,7 @@ namespace brivinor.Tests
             string folder = Ui.TempFolder();
             Files.Write(folder, "river.mkv");
             Form1 form = MainOn(folder);
-            Ui.Get<TextBox>(form, "tb_search").Text = "The Silent River";
-            Ui.Click(form, "Bt_searchClick");
-            WaitForPage(form);
+            Search(form, "The Silent River");
             Ui.Check(form, "enableFanArtDownloadToolStripMenuItem", true);
             Ui.Check(form, "saveFolderjpgToolStripMenuItem", true);
             Ui.Check(form, "saveBigFolderjpgToolStripMenuItem", true);
