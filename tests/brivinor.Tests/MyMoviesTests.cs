@@ -8,11 +8,6 @@ namespace brivinor.Tests
 {
     public class MyMoviesTests
     {
-        static void WaitForPage(WebBrowser browser)
-        {
-            Ui.Wait(() => browser.ReadyState == WebBrowserReadyState.Complete && browser.Document != null);
-        }
-
         [Fact]
         public void SearchMyMoviesThenFormFillFromTheFilmPageWithBigFolderJpgAndFanArt()
         {
@@ -30,7 +25,7 @@ namespace brivinor.Tests
 
             Ui.Get<TextBox>(form, "tb_search").Text = "casa blu";
             Ui.Key(form, "Tb_searchKeyPress", '\r');
-            WaitForPage(browser);
+            Ui.WaitForPage(browser);
             Assert.StartsWith("http://www.mymovies.it/database/ricerca/avanzata/", browser.Url.AbsoluteUri);
             Assert.EndsWith("&titolo=casa%20blu", browser.Url.AbsoluteUri);
             Assert.False(fill.Enabled);
@@ -40,7 +35,7 @@ namespace brivinor.Tests
             Assert.True(results.Parse());
             Assert.Equal(new[] { "La casa blu (2004)" }, results.GetTitles());
             browser.Navigate(results.GetLinks()[0]);
-            WaitForPage(browser);
+            Ui.WaitForPage(browser);
             Assert.Equal("http://www.mymovies.it/film/2004/la-casa-blu/", browser.Url.AbsoluteUri);
             Assert.True(fill.Enabled);
 

@@ -128,6 +128,11 @@ namespace brivinor.Tests
             return dir;
         }
 
+        public static void WaitForPage(WebBrowser browser)
+        {
+            Wait(() => browser.ReadyState == WebBrowserReadyState.Complete && browser.Document != null);
+        }
+
         public static void Wait(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(30);

@@ -26,8 +26,7 @@ namespace brivinor.Tests
 
         static void WaitForPage(Form1 form)
         {
-            WebBrowser browser = Ui.Get<WebBrowser>(form, "browser");
-            Ui.Wait(() => browser.ReadyState == WebBrowserReadyState.Complete && browser.Document != null);
+            Ui.WaitForPage(Ui.Get<WebBrowser>(form, "browser"));
         }
 
         [Fact]
