@@ -9,6 +9,8 @@ if [ ! -f "$exe" ] || [ ! -f "$sites" ] || [ -n "$(find "$here/src" "$here/stubs
 fi
 # Windows always has this key, which Utils.JITDebuggerActive opens; Mono's registry does not.
 mkdir -p "$HOME/.mono/registry/CurrentUser/software/microsoft/internet explorer/main"
+# The forms' font, "Microsoft Sans Serif", drawn with Nimbus Sans (fonts-urw-base35), which Mono measures as the designer did.
+export FONTCONFIG_FILE="$here/fonts.conf"
 # The code joins paths with "\": Mono maps them in file calls.
 export MONO_IOMAP=all
 # The site stand-in, on this machine at the port of the setting BRIVINOR_SITES_PORT, is the HTTP proxy.

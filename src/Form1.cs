@@ -45,6 +45,18 @@ namespace brivinor
 			bigImg="";
 			Preferences=new UserPreferences();
 			string_encoding=0; //UTF8
+			// Mono's ToolStripMenuItem skips CheckOnClick when the item has drop-down items: these toggle on their Click
+			if(Type.GetType("Mono.Runtime")!=null) {
+				foreach(ToolStripMenuItem item in new ToolStripMenuItem[] {loadNFOFileToolStripMenuItem,saveFolderjpgToolStripMenuItem,titleOptionsToolStripMenuItem}) {
+					item.Click+=new EventHandler(MenuItemWithDropDownClick);
+				}
+			}
+		}
+		
+		void MenuItemWithDropDownClick(object sender, EventArgs e)
+		{
+			ToolStripMenuItem item=(ToolStripMenuItem)sender;
+			item.Checked=!item.Checked;
 		}
 		
 		void SearchIMDB()

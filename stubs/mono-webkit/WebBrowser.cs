@@ -2,11 +2,13 @@
 // MONO_BROWSER_ENGINE=webkit (Debian's Mono ships none). It renders nothing: it fetches pages with
 // System.Net (so http_proxy applies and redirects are followed), parses them with HtmlAgilityPack
 // and serves a DOM with the semantics of Internet Explorer that BriviNor's parsers were written for.
+// In place of the page, the browser control shows the page's links as a list: double-click or Enter opens one.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Windows.Forms;
 using Mono.WebBrowser;
 using Mono.WebBrowser.DOM;
 
@@ -16,13 +18,29 @@ namespace Mono.WebKit
     {
         Document document;
         readonly Navigation navigation;
+        ListBox links;
+        readonly List<string> hrefs = new List<string>();
 
         public WebBrowser()
         {
             navigation = new Navigation(this);
         }
 
-        public bool Load(IntPtr handle, int width, int height) { return true; }
+        public bool Load(IntPtr handle, int width, int height)
+        {
+            links = new ListBox();
+            links.Dock = DockStyle.Fill;
+            links.DoubleClick += delegate { OpenLink(); };
+            links.KeyDown += delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) OpenLink(); };
+            Control.FromHandle(handle).Controls.Add(links);
+            return true;
+        }
+
+        void OpenLink()
+        {
+            if (links.SelectedIndex >= 0)
+                navigation.Go(hrefs[links.SelectedIndex]);
+        }
         public void Shutdown() { }
         public void FocusIn(FocusOption focus) { }
         public void FocusOut() { }
@@ -78,6 +96,16 @@ namespace Mono.WebKit
         void Show(string url, string html)
         {
             document = new Document(url, html);
+            links.Items.Clear();
+            hrefs.Clear();
+            foreach (IElement a in document.GetElementsByTagName("a"))
+            {
+                if (a.HasAttribute("href"))
+                {
+                    hrefs.Add(a.GetAttribute("href"));
+                    links.Items.Add(a.InnerText);
+                }
+            }
             if (LoadCommited != null) LoadCommited(this, new LoadCommitedEventArgs(url));
             if (ProgressChanged != null) ProgressChanged(this, new ProgressChangedEventArgs(100, 100));
             if (LoadFinished != null) LoadFinished(this, new LoadFinishedEventArgs(url));

@@ -22,6 +22,9 @@ namespace brivinor.Tests
             Ui.Check(form, "useFilenameAsTitleToolStripMenuItem", true);
             Ui.Check(form, "ANSIMenuItem", true);
             Ui.Check(form, "myMoviesitToolStripMenuItem", true);
+            Ui.Check(form, "loadNFOFileToolStripMenuItem", true);
+            Ui.Check(form, "saveFolderjpgToolStripMenuItem", true);
+            Assert.True(Ui.Get<ToolStripMenuItem>(form, "saveBigFolderjpgToolStripMenuItem").Enabled);
             form.Close();
 
             Ui.DefaultSettings();
@@ -36,6 +39,8 @@ namespace brivinor.Tests
             Assert.Equal(1, Ui.Get<int>(form, "string_encoding"));
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "myMoviesitToolStripMenuItem").Checked);
             Assert.Equal("Search myMovies", Ui.Get<Button>(form, "bt_search").Text);
+            Assert.True(Ui.Get<ToolStripMenuItem>(form, "loadNFOFileToolStripMenuItem").Checked);
+            Assert.True(Ui.Get<ToolStripMenuItem>(form, "saveFolderjpgToolStripMenuItem").Checked);
             form.Close();
         }
 
@@ -44,8 +49,7 @@ namespace brivinor.Tests
         {
             Form1 form = Ui.StartMain();
             var texts = Ui.Answer(DialogResult.OK, () => Ui.Click(form, "AboutToolStripMenuItemClick"));
-            string version = FileVersionInfo.GetVersionInfo(typeof(Form1).Assembly.Location).ProductVersion;
-            Assert.Equal(new[] { "Version " + version }, texts.ToArray());
+            Assert.Equal(new[] { "Version 1.0.0" }, texts.ToArray());
             form.Close();
         }
 

@@ -30,12 +30,10 @@ namespace brivinor.Tests
             Assert.EndsWith("&titolo=casa%20blu", browser.Url.AbsoluteUri);
             Assert.False(fill.Enabled);
 
-            // The result's link, followed as a click in the page follows it
             MyMoviesSearchParser results = new MyMoviesSearchParser(browser.Document);
             Assert.True(results.Parse());
             Assert.Equal(new[] { "La casa blu (2004)" }, results.GetTitles());
-            browser.Navigate(results.GetLinks()[0]);
-            Ui.WaitForPage(browser);
+            Ui.OpenLink(browser, "La casa blu (2004)");
             Assert.Equal("http://www.mymovies.it/film/2004/la-casa-blu/", browser.Url.AbsoluteUri);
             Assert.True(fill.Enabled);
 

@@ -51,9 +51,17 @@ namespace brivinor.Tests
             Call(form, handler, null, EventArgs.Empty);
         }
 
+        // A menu item is clicked as the user clicks it; a check box is set.
         public static void Check(object form, string item, bool value)
         {
             object c = form.GetType().GetField(item, All).GetValue(form);
+            ToolStripMenuItem menu = c as ToolStripMenuItem;
+            if (menu != null)
+            {
+                if (menu.Checked != value)
+                    menu.PerformClick();
+                return;
+            }
             PropertyInfo p = c.GetType().GetProperty("Checked");
             p.SetValue(c, value);
         }
@@ -131,6 +139,17 @@ namespace brivinor.Tests
         public static void WaitForPage(WebBrowser browser)
         {
             Wait(() => browser.ReadyState == WebBrowserReadyState.Complete && browser.Document != null);
+        }
+
+        // Opens a link of the page as the user does: a double-click on its line in the browser's list of links
+        public static void OpenLink(WebBrowser browser, string text)
+        {
+            foreach (Control links in browser.Controls)
+            {
+                ((ListBox)links).SelectedIndex = ((ListBox)links).Items.IndexOf(text);
+                Call(links, "OnDoubleClick", EventArgs.Empty);
+            }
+            WaitForPage(browser);
         }
 
         public static void Wait(Func<bool> done)

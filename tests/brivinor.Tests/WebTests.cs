@@ -53,7 +53,7 @@ namespace brivinor.Tests
         }
 
         [Fact]
-        public void EnterSearchesGoogleItAndBackNavigateAndFormFillIsEnabledOnlyOnATitlePage()
+        public void EnterSearchesAndALinkOpenedFromTheResultsOrFromGoogleEnablesFormFillOnlyOnATitlePage()
         {
             string folder = Ui.TempFolder();
             Files.Write(folder, "Night.Train.avi");
@@ -68,20 +68,24 @@ namespace brivinor.Tests
             IMDBSearchParser results = new IMDBSearchParser(browser.Document);
             Assert.True(results.Parse());
             Assert.Equal(new[] { "Night Train (1998)", "Night Train (2012)" }, results.GetTitles());
-
-            Search(form, "the silent river");
+            Ui.OpenLink(browser, "Night Train");
+            Assert.Equal("http://www.imdb.com/title/tt0100002/", browser.Url.AbsoluteUri);
             Assert.True(fill.Enabled);
+            Ui.Click(form, "Bt_fillClick");
+            Assert.Equal("1998", Ui.Get<TextBox>(form, "tb_year").Text);
 
             Ui.Click(form, "Bt_googleClick");
             WaitForPage(form);
-            Assert.Equal("http://www.google.it/search?q=the%20silent%20river", browser.Url.AbsoluteUri);
-            Assert.Equal("http://www.imdb.com/title/tt0100004/", browser.Document.GetElementsByTagName("A")[0].GetAttribute("href"));
+            Assert.Equal("http://www.google.it/search?q=Night%20Train", browser.Url.AbsoluteUri);
             Assert.False(fill.Enabled);
+            Ui.OpenLink(browser, "Night Train (2012) - IMDb");
+            Assert.Equal("http://www.imdb.com/title/tt0100003/", browser.Url.AbsoluteUri);
+            Assert.True(fill.Enabled);
 
             Ui.Click(form, "Bt_backClick");
             WaitForPage(form);
-            Assert.Equal("http://www.imdb.com/title/tt0100004/", browser.Url.AbsoluteUri);
-            Assert.True(fill.Enabled);
+            Assert.Equal("http://www.google.it/search?q=Night%20Train", browser.Url.AbsoluteUri);
+            Assert.False(fill.Enabled);
             form.Close();
         }
 
