@@ -41,6 +41,7 @@ namespace Mono.WebKit
             if (links.SelectedIndex >= 0)
                 navigation.Go(hrefs[links.SelectedIndex]);
         }
+
         public void Shutdown() { }
         public void FocusIn(FocusOption focus) { }
         public void FocusOut() { }
