@@ -144,11 +144,9 @@ namespace brivinor.Tests
         // Opens a link of the page as the user does: a double-click on its line in the browser's list of links
         public static void OpenLink(WebBrowser browser, string text)
         {
-            foreach (Control links in browser.Controls)
-            {
-                ((ListBox)links).SelectedIndex = ((ListBox)links).Items.IndexOf(text);
-                Call(links, "OnDoubleClick", EventArgs.Empty);
-            }
+            ListBox links = (ListBox)browser.Controls[0];
+            links.SelectedIndex = links.Items.IndexOf(text);
+            Call(links, "OnDoubleClick", EventArgs.Empty);
             WaitForPage(browser);
         }
 
