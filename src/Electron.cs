@@ -169,8 +169,6 @@ namespace brivinor
 
                     if(!moreinnernodes)
                         genrelist.Add(element.InnerText.Trim());
-
-                    break;
                 }
 
                 // Parse length

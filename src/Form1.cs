@@ -157,7 +157,7 @@ namespace brivinor
 				Img=iparser.GetCover();
 				if(Img!=null) {
 					MemoryStream ms=new MemoryStream(Img);
-					picture.Image=ResizeImg(Image.FromStream(ms));
+					picture.Image=ResizeImg(new Bitmap(Image.FromStream(ms)));
 					lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
 					ms.Close();
 					ms.Dispose();
@@ -184,7 +184,7 @@ namespace brivinor
 					Img=mmparser.GetCover();
 					if(Img!=null) {
 						MemoryStream ms=new MemoryStream(Img);
-						picture.Image=ResizeImg(Image.FromStream(ms));
+						picture.Image=ResizeImg(new Bitmap(Image.FromStream(ms)));
 						lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
 						ms.Close();
 						ms.Dispose();
@@ -247,6 +247,7 @@ namespace brivinor
 			if (itemscounter==-1) {
 				toolStripStatusLabel1.Text="Ready";	
 				foldername=null;
+				AllowReload(true);
 				return itemscounter;
 			}
 			lsb_files.BeginUpdate();
@@ -491,6 +492,8 @@ namespace brivinor
 			Img=null;
 			tb_search.Text="";
 			lb_image.Text="";
+			bigImg="";
+			fanart_gallery="";
 		}
 		
 		public void AllowChanges(bool val)
@@ -546,7 +549,7 @@ namespace brivinor
 					Img=tag.GetPicture();
 					if(Img!=null) {
 						MemoryStream ms=new MemoryStream(Img);
-						picture.Image=Image.FromStream(ms);
+						picture.Image=new Bitmap(Image.FromStream(ms));
 						lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
 						ms.Close();
 						ms.Dispose();
@@ -789,7 +792,7 @@ namespace brivinor
 				Img=nfp.GetCover();
 				if(Img!=null) {
 					MemoryStream ms=new MemoryStream(Img);
-					picture.Image=ResizeImg(Image.FromStream(ms));
+					picture.Image=ResizeImg(new Bitmap(Image.FromStream(ms)));
 					lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;	
 					ms.Close();
 					ms.Dispose();
@@ -1057,6 +1060,7 @@ namespace brivinor
 			if(UTF8MenuItem.Checked){
 				Preferences.UTF8Tag=true;
 				Preferences.ANSITag=false;
+				string_encoding=0;
 				ANSIMenuItem.Checked=false;
 			} 
 		}
@@ -1066,6 +1070,7 @@ namespace brivinor
 			if(ANSIMenuItem.Checked){
 				Preferences.UTF8Tag=false;
 				Preferences.ANSITag=true;
+				string_encoding=1;
 				UTF8MenuItem.Checked=false;
 			} 
 		}

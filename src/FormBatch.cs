@@ -713,6 +713,7 @@ namespace brivinor
             {
                 toolStripStatusLabel.Text = "Ready";
                 foldername = null;
+                AllowReload(true);
                 return res;
             }
 
@@ -1647,6 +1648,7 @@ namespace brivinor
             tb_genre.Enabled = false;
             ck_ImageOverride.Enabled = false;
             picture2.Enabled = false;
+            bt_browse2.Enabled = false;
 
         }
 
@@ -1672,6 +1674,7 @@ namespace brivinor
             tb_genre.Enabled = enabled_tb_genre;
             ck_ImageOverride.Enabled = enabled_ck_ImageOverride;
             picture2.Enabled = enabled_picture2;
+            bt_browse2.Enabled = true;
         }
 
         void ck_titleoptions_CheckedChanged(object sender, EventArgs e)

@@ -17,6 +17,8 @@ namespace brivinor
 
             // Parse the Web Page
             // Get the right element...
+            if(html_doc.GetElementById("episodes_content") == null)
+                return false;
             foreach(HtmlElement oHeading1 in html_doc.GetElementById("episodes_content").Children)
             {
                 // Get the thumb list

@@ -16,6 +16,8 @@ namespace brivinor
 
             // Parse the Web Page
             // Get the right element...
+            if(html_doc.GetElementById("main") == null)
+                return false;
             foreach(HtmlElement oHeading1 in html_doc.GetElementById("main").Children)
             {
                 // Get the thumb list

@@ -15,6 +15,8 @@ namespace brivinor
             // Parse the Web Page
             // Get the right element...
             string attribute;
+            if(html_doc.GetElementById("poster") == null)
+                return false;
             foreach(HtmlElement el in html_doc.GetElementById("poster").GetElementsByTagName("IMG"))
             {
                 attribute = el.GetAttribute("title");

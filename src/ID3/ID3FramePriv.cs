@@ -21,8 +21,7 @@ namespace brivinor
 
         public void SetText(string data, int encoding)
         {
-            FrameData = new byte[data.Length];
-            Utils.EncodeText(data, encoding).CopyTo(FrameData, 0);
+            FrameData = Utils.EncodeText(data, encoding);
 
             // Internal ID3 Synchsafe Frame Size
             FrameSize = SafeSync.Synchsafe(FrameData.Length);

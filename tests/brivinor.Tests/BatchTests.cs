@@ -52,6 +52,12 @@ namespace brivinor.Tests
             Ui.Check(batch, "ck_subfolders", true);
             Assert.Equal("Batch Tag - " + folder + " 0/2", batch.Text);
             Assert.Equal("", Status(batch, "c.mp4"));
+
+            Directory.Delete(folder, true);
+            Ui.Check(batch, "ck_subfolders", false);
+            Assert.Equal(0, list.Items.Count);
+            Assert.True(Ui.Get<Button>(batch, "bt_browse2").Enabled);
+            Assert.True(Ui.Get<CheckBox>(batch, "ck_subfolders").Enabled);
             batch.Close();
         }
 
@@ -61,7 +67,7 @@ namespace brivinor.Tests
             string folder = Ui.TempFolder();
             byte[] tbn = Files.Jpeg(20, 30);
             Files.Write(folder, "one.avi");
-            Files.Write(folder, "one.NFO", Files.Nfo("The Blue House"));
+            Files.Write(folder, "one.NFO", Files.Nfo("The Blue House").Replace("<genre>Drama / Comedy</genre>", "<genre>Drama</genre><genre>Comedy</genre>"));
             File.WriteAllBytes(Path.Combine(folder, "one.TBN"), tbn);
             Files.Write(folder, "two.avi");
             Files.Write(folder, "two.NFO", "<movie><title>Broken");

@@ -35,7 +35,16 @@ namespace brivinor.Tests
             Files.Write(folder, "The.Silent.River.2010.720p.BluRay.x264-GRP.mkv");
             Files.Write(folder, "Unknown.Thing.avi");
             FormBatch batch = BatchOn(folder, "ck_saveimage", "ck_savefolderjpg", "ck_fanart");
+            // Browse Folders can't be clicked while the files are tagged, and can again after
+            Button browse = Ui.Get<Button>(batch, "bt_browse2");
+            bool browsable = false;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate { browsable |= browse.Enabled; };
+            timer.Start();
             Tag(batch);
+            timer.Stop();
+            Assert.False(browsable);
+            Assert.True(browse.Enabled);
             Assert.Equal("OK", BatchTests.Status(batch, "The.Silent.River.2010.720p.BluRay.x264-GRP.mkv"));
             Assert.Equal("NO MATCH", BatchTests.Status(batch, "Unknown.Thing.avi"));
             Assert.Equal("Batch Tag - " + folder + " 2/2", batch.Text);

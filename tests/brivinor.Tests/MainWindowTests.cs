@@ -20,6 +20,7 @@ namespace brivinor.Tests
             Ui.Check(form, "titleOptionsToolStripMenuItem", true);
             Ui.Check(form, "useFilenameAsTitleToolStripMenuItem", true);
             Ui.Check(form, "ANSIMenuItem", true);
+            Assert.Equal(1, Ui.Get<int>(form, "string_encoding"));
             Ui.Check(form, "myMoviesitToolStripMenuItem", true);
             Ui.Check(form, "loadNFOFileToolStripMenuItem", true);
             Ui.Check(form, "saveFolderjpgToolStripMenuItem", true);

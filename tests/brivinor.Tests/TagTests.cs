@@ -112,7 +112,10 @@ namespace brivinor.Tests
 
                 // A frame of another id, placed before the others, is skipped by its size.
                 byte[] other = { 0x54, 0x58, 0x58, 0x58, 0, 0, 0, 3, 0, 0, 0, 0x41, 0x42 };
-                byte[] frames = other.Concat(dump.Skip(10).Take(dump.Length - 20)).ToArray();
+                // A PRIV frame of another program (its owner, then a GUID's bytes) is read without failing; the tag's own comes after it.
+                byte[] priv = new byte[] { 0x50, 0x52, 0x49, 0x56, 0, 0, 0, 39, 0, 0 }.Concat(System.Text.Encoding.ASCII.GetBytes("WM/MediaClassPrimaryID\0"))
+                              .Concat(new Guid("db9830bd-3ab3-4fab-8a37-1a995f7ff74b").ToByteArray()).ToArray();
+                byte[] frames = other.Concat(priv).Concat(dump.Skip(10).Take(dump.Length - 20)).ToArray();
                 byte[] file = new ID3.ID3Header().Dump();
                 Array.Copy(SafeSync.Synchsafe(frames.Length), 0, file, 6, 4);
                 string path = Path.Combine(Ui.TempFolder(), "x.TAG");
@@ -148,6 +151,13 @@ namespace brivinor.Tests
             Assert.Equal("a.avi", items());
             Ui.Check(form, "subfoldersToolStripMenuItem", true);
             Assert.Equal("a.avi|Blue Movie|c.mp4", items());
+
+            // A folder gone since (a drive taken out) lists nothing and leaves Browse Folders and the options enabled
+            Directory.Delete(folder, true);
+            Ui.Check(form, "subfoldersToolStripMenuItem", false);
+            Assert.Equal("", items());
+            Assert.True(Ui.Get<Button>(form, "bt_browse").Enabled);
+            Assert.True(Ui.Get<ToolStripMenuItem>(form, "subfoldersToolStripMenuItem").Enabled);
             form.Close();
         }
 

@@ -112,6 +112,7 @@ namespace brivinor.Tests
         {
             string folder = Ui.TempFolder();
             Files.Write(folder, "river.mkv");
+            Files.Write(folder, "zz.wmv");
             Form1 form = MainOn(folder);
             Search(form, "The Silent River");
             Ui.Check(form, "enableFanArtDownloadToolStripMenuItem", true);
@@ -128,6 +129,29 @@ namespace brivinor.Tests
                          Directory.GetFiles(folder, "*fan-art*").Select(Path.GetFileName).OrderBy(n => n).ToArray());
             using (var still = System.Drawing.Image.FromFile(Path.Combine(folder, "river_fan-art_2.jpg")))
                 Assert.Equal(new System.Drawing.Size(1280, 720), still.Size);
+
+            // The next file, with a picture of its own and no page filled, gets no big image of the film before
+            File.Delete(Path.Combine(folder, "Folder.jpg"));
+            Ui.Get<ListBox>(form, "lsb_files").SelectedIndex = 1;
+            Ui.Get<TextBox>(form, "tb_title").Text = "Home";
+            Form1.Img = Files.Jpeg(40, 60);
+            Ui.Get<PictureBox>(form, "picture").Image = new System.Drawing.Bitmap(40, 60);
+            Ui.Click(form, "Bt_saveClick");
+            Assert.True(File.Exists(Path.Combine(folder, "zz.TAG")));
+            Assert.False(File.Exists(Path.Combine(folder, "Folder.jpg")));
+            form.Close();
+        }
+
+        [Fact]
+        public void GalleryPosterAndEpisodeParsersFindNothingOnAPageWithoutTheirElements()
+        {
+            Form1 form = Ui.StartMain();
+            WebBrowser browser = Ui.Get<WebBrowser>(form, "browser");
+            browser.Navigate("http://www.imdb.com/title/tt9999999/mediaindex");
+            Ui.WaitForPage(browser);
+            Assert.False(new IMDBGalleryParser(browser.Document).Parse());
+            Assert.False(new IMDBEpisodeListParser(browser.Document).Parse());
+            Assert.False(new MyMoviesMediaParser(browser.Document).Parse());
             form.Close();
         }
     }
