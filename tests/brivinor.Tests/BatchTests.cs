@@ -55,7 +55,7 @@ namespace brivinor.Tests
 
             Directory.Delete(folder, true);
             Ui.Check(batch, "ck_subfolders", false);
-            Assert.Equal(0, list.Items.Count);
+            Assert.Empty(list.Items);
             Assert.True(Ui.Get<Button>(batch, "bt_browse2").Enabled);
             Assert.True(Ui.Get<CheckBox>(batch, "ck_subfolders").Enabled);
             batch.Close();
