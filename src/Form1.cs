@@ -157,7 +157,7 @@ namespace brivinor
 				Img=iparser.GetCover();
 				if(Img!=null) {
 					MemoryStream ms=new MemoryStream(Img);
-					picture.Image=ResizeImg(new Bitmap(Image.FromStream(ms)));
+					picture.Image=ResizeImg(Image.FromStream(ms));
 					lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
 					ms.Close();
 					ms.Dispose();
@@ -184,7 +184,7 @@ namespace brivinor
 					Img=mmparser.GetCover();
 					if(Img!=null) {
 						MemoryStream ms=new MemoryStream(Img);
-						picture.Image=ResizeImg(new Bitmap(Image.FromStream(ms)));
+						picture.Image=ResizeImg(Image.FromStream(ms));
 						lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
 						ms.Close();
 						ms.Dispose();
@@ -792,7 +792,7 @@ namespace brivinor
 				Img=nfp.GetCover();
 				if(Img!=null) {
 					MemoryStream ms=new MemoryStream(Img);
-					picture.Image=ResizeImg(new Bitmap(Image.FromStream(ms)));
+					picture.Image=ResizeImg(Image.FromStream(ms));
 					lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;	
 					ms.Close();
 					ms.Dispose();
@@ -830,7 +830,7 @@ namespace brivinor
 				ms.Dispose();
 				return bm;
 			}
-			return image;
+			return new Bitmap(image);
 		}
 		
 		void SaveBigMyMoviesImage(HtmlDocument doc,string fullpath)
