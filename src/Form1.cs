@@ -44,7 +44,7 @@ namespace brivinor
 			fanart_gallery="";
 			bigImg="";
 			Preferences=new UserPreferences();
-			string_encoding=0; //UTF8
+			string_encoding=EvaConst.UTF8_STRING;
 			// Mono's ToolStripMenuItem skips CheckOnClick when the item has drop-down items: these toggle on their Click
 			if(Type.GetType("Mono.Runtime")!=null) {
 				foreach(ToolStripMenuItem item in new ToolStripMenuItem[] {loadNFOFileToolStripMenuItem,saveFolderjpgToolStripMenuItem,titleOptionsToolStripMenuItem}) {
@@ -710,9 +710,9 @@ namespace brivinor
 			ANSIMenuItem.Checked=Preferences.ANSITag;
 			UTF8MenuItem.Checked=Preferences.UTF8Tag;
 			if (Preferences.ANSITag) {
-				string_encoding=1;
+				string_encoding=EvaConst.ANSI_STRING;
 			} else {
-				string_encoding=0;
+				string_encoding=EvaConst.UTF8_STRING;
 			}
 			titleOptionsToolStripMenuItem.Checked=Preferences.TitleOptions;
 			preferOriginalTitleToolStripMenuItem.Checked=Preferences.UseOriginalTitle;
@@ -809,15 +809,15 @@ namespace brivinor
 		{
 			int ww=image.Width;
 			int wh=image.Height;
-			if(ww>500 || wh>500) {
+			if(ww>EvaConst.IMG_SIZE || wh>EvaConst.IMG_SIZE) {
 				int newh;
 				int neww;
 				if(wh>ww) {
-					newh=500;
-					neww=(int) (ww*(500f/wh));
+					newh=EvaConst.IMG_SIZE;
+					neww=(int) (ww*(EvaConst.IMG_SIZE/(float)wh));
 				} else {
-					neww=500;
-					newh=(int) (wh*(500f/ww));
+					neww=EvaConst.IMG_SIZE;
+					newh=(int) (wh*(EvaConst.IMG_SIZE/(float)ww));
 				}
 				Bitmap bm=new Bitmap(neww,newh);
 				Graphics gr=Graphics.FromImage(bm);
@@ -1060,7 +1060,7 @@ namespace brivinor
 			if(UTF8MenuItem.Checked){
 				Preferences.UTF8Tag=true;
 				Preferences.ANSITag=false;
-				string_encoding=0;
+				string_encoding=EvaConst.UTF8_STRING;
 				ANSIMenuItem.Checked=false;
 			} 
 		}
@@ -1070,7 +1070,7 @@ namespace brivinor
 			if(ANSIMenuItem.Checked){
 				Preferences.UTF8Tag=false;
 				Preferences.ANSITag=true;
-				string_encoding=1;
+				string_encoding=EvaConst.ANSI_STRING;
 				UTF8MenuItem.Checked=false;
 			} 
 		}

@@ -806,7 +806,7 @@ namespace brivinor
             if(Img != null & ck_saveimage.Checked)
                 tag.SetPicture(Img);
 
-            string ParentalRating = Utils.DecodeRating(parser.GetRating(), 1);
+            string ParentalRating = Utils.DecodeRating(parser.GetRating(), EvaConst.PARSE_NFO);
             tag.SetRating("WM/ParentalRating" + '\0' + ParentalRating, encoding);    // byte[] that contains values in byte format
             DateTime d = DateTime.Now;
             tag.SetModificationDate(d.ToString("yyyy-MM-dd'T:'HH':'mm':'ss':'z':'"), encoding);
@@ -877,7 +877,7 @@ namespace brivinor
                 tag.SetPicture(cover);
             }
 
-            string ParentalRating = Utils.DecodeRating(parser.GetRating(), 0);
+            string ParentalRating = Utils.DecodeRating(parser.GetRating(), EvaConst.PARSE_IMDB);
             tag.SetRating("WM/ParentalRating" + '\0' + ParentalRating, encoding);    // byte[] that contains values in byte format
             DateTime d = DateTime.Now;
             tag.SetModificationDate(d.ToString("yyyy-MM-dd'T:'HH':'mm':'ss':'z':'"), encoding);
@@ -947,7 +947,7 @@ namespace brivinor
                 tag.SetPicture(cover);
             }
 
-            string ParentalRating = Utils.DecodeRating(parser.GetRating(), 0);
+            string ParentalRating = Utils.DecodeRating(parser.GetRating(), EvaConst.PARSE_IMDB);
             tag.SetRating("WM/ParentalRating" + '\0' + ParentalRating, encoding);    // byte[] that contains values in byte format
             DateTime d = DateTime.Now;
             tag.SetModificationDate(d.ToString("yyyy-MM-dd'T:'HH':'mm':'ss':'z':'"), encoding);

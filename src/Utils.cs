@@ -14,14 +14,14 @@ namespace brivinor {
         public ID3Footer() 
         {
             HeaderID = new byte[] { 0x33, 0x44, 0x49 };
-            Version = new byte[2] { 0x04, 0x00 };
+            Version = new byte[EvaConst.FOOTER_VERSION_LEN] { 0x04, 0x00 };
             Flags = 0x10;
-            Size = new byte[4];
+            Size = new byte[EvaConst.FOOTER_SIZE_LEN];
         }
 
         public void SetLength(int length)
         {
-            Array.Copy(SafeSync.Synchsafe(length), Size, 4);
+            Array.Copy(SafeSync.Synchsafe(length), Size, EvaConst.FOOTER_SIZE_LEN);
         }
 
         public int GetLength()
@@ -31,11 +31,11 @@ namespace brivinor {
 
         public byte[] Dump()
         {
-            byte[] frame = new byte[10];
-            Array.Copy(HeaderID, 0, frame, 0, 3);
-            Array.Copy(Version, 0, frame, 3, 2);
+            byte[] frame = new byte[EvaConst.ID3_FOOTER_LEN];
+            Array.Copy(HeaderID, 0, frame, 0, EvaConst.FOOTER_ID_LEN);
+            Array.Copy(Version, 0, frame, 3, EvaConst.FOOTER_VERSION_LEN);
             frame[5] = Flags;
-            Array.Copy(Size, 0, frame, 6, 4);
+            Array.Copy(Size, 0, frame, 6, EvaConst.FOOTER_SIZE_LEN);
             return frame;
         }
     }
@@ -113,11 +113,11 @@ namespace brivinor {
 
             switch (encoding)
             {
-                case 0x00:
+                case EvaConst.UTF8_STRING:
                     tmpstr = utf8.GetBytes(str);
                     break;
 
-                case 0x01:
+                case EvaConst.ANSI_STRING:
                     tmpstr = Encoding.Default.GetBytes(str);
                     break;
 
@@ -136,11 +136,11 @@ namespace brivinor {
 
             switch (encoding)
             {
-                case 0x00:
+                case EvaConst.UTF8_STRING:
                     tmpstr = utf8.GetString(str);
                     break;
 
-                case 0x01:
+                case EvaConst.ANSI_STRING:
                     tmpstr = Encoding.Default.GetString(str);
                     break;
 

@@ -19,9 +19,9 @@ namespace brivinor.ID3
 
         public ID3Frame()
         {
-            FrameID = new byte[4];
-            FrameSize = new byte[4];
-            FrameFlags = new byte[2];
+            FrameID = new byte[EvaConst.FRAME_ID_LEN];
+            FrameSize = new byte[EvaConst.FRAME_SIZE_LEN];
+            FrameFlags = new byte[EvaConst.FRAME_FLAGS_LEN];
             DictionaryInitialize();
         }
 

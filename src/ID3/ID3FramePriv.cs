@@ -10,12 +10,12 @@ namespace brivinor
 
         public ID3FramePriv(int encoding)
         {
-            SetFrameID(7);
+            SetFrameID((int)FrameType.Rating);
         }
 
         public ID3FramePriv(string data, int encoding)
         {
-            SetFrameID(7);
+            SetFrameID((int)FrameType.Rating);
             SetText(data, encoding);
         }
 
@@ -35,14 +35,14 @@ namespace brivinor
         public byte[] DumpFrame()
         {
             // Should be 10 bytes wide (2+2+2+4) + Data
-            int ArraySize = 10 + FrameData.Length; // Add header + Encoded string
+            int ArraySize = EvaConst.FRAME_HEADER_LENGTH + FrameData.Length; // Add header + Encoded string
             byte[] Buffer = new byte[ArraySize];
 
             // Build Frame
-            Array.Copy(FrameID, 0, Buffer, 0, 4);
-            Array.Copy(FrameSize, 0, Buffer, 4, 4);
-            Array.Copy(FrameFlags, 0, Buffer, 8, 2);
-            Array.Copy(FrameData, 0, Buffer, 10, FrameData.Length);
+            Array.Copy(FrameID, 0, Buffer, 0, EvaConst.FRAME_ID_LEN);
+            Array.Copy(FrameSize, 0, Buffer, 4, EvaConst.FRAME_SIZE_LEN);
+            Array.Copy(FrameFlags, 0, Buffer, 8, EvaConst.FRAME_FLAGS_LEN);
+            Array.Copy(FrameData, 0, Buffer, EvaConst.FRAME_HEADER_LENGTH, FrameData.Length);
 
             return Buffer;
         }

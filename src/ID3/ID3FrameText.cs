@@ -56,14 +56,14 @@ namespace brivinor
         public byte[] DumpFrame()
         {
             // Should be 10 bytes wide (2+2+2+4) + Data
-            int ArraySize = 10 + Text.GetLength(); // Add header + Encoded string
+            int ArraySize = EvaConst.FRAME_HEADER_LENGTH + Text.GetLength(); // Add header + Encoded string
             byte[] Buffer = new byte[ArraySize];
 
             // Build Frame
-            Array.Copy(FrameID, 0, Buffer, 0, 4);
-            Array.Copy(FrameSize, 0, Buffer, 4, 4);
-            Array.Copy(FrameFlags, 0, Buffer, 8, 2);
-            Array.Copy(Text.GetBytes(), 0, Buffer, 10, Text.GetLength());
+            Array.Copy(FrameID, 0, Buffer, 0, EvaConst.FRAME_ID_LEN);
+            Array.Copy(FrameSize, 0, Buffer, 4, EvaConst.FRAME_SIZE_LEN);
+            Array.Copy(FrameFlags, 0, Buffer, 8, EvaConst.FRAME_FLAGS_LEN);
+            Array.Copy(Text.GetBytes(), 0, Buffer, EvaConst.FRAME_HEADER_LENGTH, Text.GetLength());
 
             return Buffer;
         }
