@@ -86,7 +86,7 @@ namespace brivinor
         private bool enabled_tb_genre;
         private bool enabled_ck_ImageOverride;
         private bool enabled_picture2;
-        private int string_encoding;  // UTF8 or UTF16
+        private int string_encoding;  // UTF8 or ANSI
 		
 		protected override void Dispose(bool disposing)
 		{

@@ -276,26 +276,26 @@ namespace brivinor
         
         bool DownloadCover(string img_url)
         {
-            WebClient WebClient = new WebClient();
+            WebClient webClient = new WebClient();
             try
             {
                 if(img_url != "")
                 {
                     // Load up the system proxy credentials from IE
-                    WebClient.Proxy.Credentials = CredentialCache.DefaultCredentials;
+                    webClient.Proxy.Credentials = CredentialCache.DefaultCredentials;
                            
                     // Make our Stream object
                     MemoryStream memory = new MemoryStream();
         
                     // Get the image stream
-                    memory = new MemoryStream(WebClient.DownloadData(img_url));
+                    memory = new MemoryStream(webClient.DownloadData(img_url));
                     img =  new byte[memory.Length];
                     memory.Seek(0, SeekOrigin.Begin);
                     memory.Read(img, 0, Convert.ToInt32(memory.Length));
                     memory.Flush();
                     memory.Close();
                     memory.Dispose();
-                    WebClient.Dispose();
+                    webClient.Dispose();
                 }
                 else
                     return false;

@@ -403,10 +403,9 @@ namespace brivinor {
              catch (Exception e) 
             {
                 if(e.GetType().ToString()!="System.ComponentModel.Win32Exception"){
-                    string tmp_url = url;
                     try
                     {
-                        ProcessStartInfo Info = new ProcessStartInfo("IExplore.exe", tmp_url);
+                        ProcessStartInfo Info = new ProcessStartInfo("IExplore.exe", url);
                         Process.Start(Info);
                         Info = null;
                     }

@@ -19,35 +19,35 @@ namespace brivinor
             // Get the right element...
             if(html_doc.GetElementById("episodes_content") == null)
                 return false;
-            foreach(HtmlElement oHeading1 in html_doc.GetElementById("episodes_content").Children)
+            foreach(HtmlElement clear_div in html_doc.GetElementById("episodes_content").Children)
             {
                 // Get the thumb list
-                if(oHeading1.TagName.Equals("DIV") & oHeading1.GetAttribute("classname") == "clear")
+                if(clear_div.TagName.Equals("DIV") & clear_div.GetAttribute("classname") == "clear")
                 {
                     
-                    foreach(HtmlElement oHeading2 in oHeading1.Children)
+                    foreach(HtmlElement eplist_div in clear_div.Children)
                     {
                         // Get the list detail eplist
-                        if(oHeading2.TagName.Equals("DIV") & oHeading2.GetAttribute("classname") == "list detail eplist")
+                        if(eplist_div.TagName.Equals("DIV") & eplist_div.GetAttribute("classname") == "list detail eplist")
                         {
-                            foreach(HtmlElement oHeading3 in oHeading2.Children)
+                            foreach(HtmlElement item_div in eplist_div.Children)
                             {
-                                if(oHeading3.TagName.Equals("DIV") & oHeading3.GetAttribute("classname").StartsWith("list_item"))
+                                if(item_div.TagName.Equals("DIV") & item_div.GetAttribute("classname").StartsWith("list_item"))
                                 {
-                                    foreach(HtmlElement oHeading4 in oHeading3.Children)
+                                    foreach(HtmlElement image_div in item_div.Children)
                                     {
-                                        if(oHeading4.TagName.Equals("DIV") & oHeading4.GetAttribute("classname") == "image")
+                                        if(image_div.TagName.Equals("DIV") & image_div.GetAttribute("classname") == "image")
                                         {
-                                            foreach(HtmlElement oHeading5 in oHeading4.Children)
+                                            foreach(HtmlElement link in image_div.Children)
                                             {
-                                                if(oHeading5.TagName.Equals("A"))
+                                                if(link.TagName.Equals("A"))
                                                 {
-                                                    foreach(HtmlElement oHeading6 in oHeading5.Children)
+                                                    foreach(HtmlElement hover_div in link.Children)
                                                     {
-                                                        if(oHeading6.TagName.Equals("DIV") & oHeading6.GetAttribute("classname").StartsWith("hover-over-image"))
+                                                        if(hover_div.TagName.Equals("DIV") & hover_div.GetAttribute("classname").StartsWith("hover-over-image"))
                                                         {
-                                                            urlist.Add(oHeading5.GetAttribute("href"));
-                                                            episodelist.Add(oHeading6.InnerText.Replace("S", "").Replace("Ep", "").Replace(" ", ""));
+                                                            urlist.Add(link.GetAttribute("href"));
+                                                            episodelist.Add(hover_div.InnerText.Replace("S", "").Replace("Ep", "").Replace(" ", ""));
                                                         }
                                                     }
                                                 }

@@ -18,16 +18,16 @@ namespace brivinor
             // Get the right element...
             if(html_doc.GetElementById("main") == null)
                 return false;
-            foreach(HtmlElement oHeading1 in html_doc.GetElementById("main").Children)
+            foreach(HtmlElement thumb_list in html_doc.GetElementById("main").Children)
             {
                 // Get the thumb list
-                if(oHeading1.TagName.Equals("DIV") & oHeading1.GetAttribute("classname") == "thumb_list")
+                if(thumb_list.TagName.Equals("DIV") & thumb_list.GetAttribute("classname") == "thumb_list")
                 {
-                    foreach(HtmlElement oHeading2 in oHeading1.Children)
+                    foreach(HtmlElement link in thumb_list.Children)
                     {
-                        if(oHeading2.TagName.Equals("A"))
+                        if(link.TagName.Equals("A"))
                         {
-                            urlist.Add(oHeading2.GetAttribute("href"));
+                            urlist.Add(link.GetAttribute("href"));
                             found = true;
                         }
                     }

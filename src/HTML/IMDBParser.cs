@@ -139,10 +139,10 @@ namespace brivinor
                         plot = HtE.InnerText;
                         if (plot != null)
                         {
-                            int i_ = plot.IndexOf("... See full summary");
-                            if (i_ != -1)
+                            int pos = plot.IndexOf("... See full summary");
+                            if (pos != -1)
                             {
-                                plot = plot.Remove(i_) + "...";
+                                plot = plot.Remove(pos) + "...";
                             }
                         }
                         else

@@ -23,7 +23,7 @@ namespace brivinor
                 if(attribute != "" && attribute != null && attribute.ToLower().StartsWith ("locandina italiana "))
                 {
                     // Get the image URL
-                    img_url = attribute = el.GetAttribute("src");
+                    img_url = el.GetAttribute("src");
                     found = true;
                     break;
                 }
