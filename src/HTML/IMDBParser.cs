@@ -274,25 +274,25 @@ namespace brivinor
                             rating = span.GetAttribute("title");
                         }
                     }
-                    string[] l = null;
+                    string[] parts = null;
                     if (main.InnerText != null)
                     {
                         if (main.InnerText.Contains("TV Series")) 
                             is_series = true;
-                        l = main.InnerText.Replace(" - ", " _ ").Split('_');
-                        if (l.Length > 1)
+                        parts = main.InnerText.Replace(" - ", " _ ").Split('_');
+                        if (parts.Length > 1)
                         {
-                            length = l[0].Trim();
+                            length = parts[0].Trim();
                             break;
                         }
                         else
                         {
-                            if (l[0].Trim().EndsWith("min"))
+                            if (parts[0].Trim().EndsWith("min"))
                             {
-                                int a;
-                                if (int.TryParse(l[0].Trim().Replace("min", ""), out a))
+                                int minutes;
+                                if (int.TryParse(parts[0].Trim().Replace("min", ""), out minutes))
                                 {
-                                    length = l[0].Trim();
+                                    length = parts[0].Trim();
                                 }                                
                             }
                             break;
