@@ -17,9 +17,10 @@ namespace brivinor
 
             // Parse the Web Page
             // Get the right element...
-            if(html_doc.GetElementById("episodes_content") == null)
+            HtmlElement content = html_doc.GetElementById("episodes_content");
+            if(content == null)
                 return false;
-            foreach(HtmlElement clear_div in html_doc.GetElementById("episodes_content").Children)
+            foreach(HtmlElement clear_div in content.Children)
             {
                 // Get the thumb list
                 if(clear_div.TagName.Equals("DIV") & clear_div.GetAttribute("classname") == "clear")

@@ -16,9 +16,10 @@ namespace brivinor
 
             // Parse the Web Page
             // Get the right element...
-            if(html_doc.GetElementById("main") == null)
+            HtmlElement main = html_doc.GetElementById("main");
+            if(main == null)
                 return false;
-            foreach(HtmlElement thumb_list in html_doc.GetElementById("main").Children)
+            foreach(HtmlElement thumb_list in main.Children)
             {
                 // Get the thumb list
                 if(thumb_list.TagName.Equals("DIV") & thumb_list.GetAttribute("classname") == "thumb_list")

@@ -15,9 +15,10 @@ namespace brivinor
             // Parse the Web Page
             // Get the right element...
             string attribute;
-            if(html_doc.GetElementById("poster") == null)
+            HtmlElement poster = html_doc.GetElementById("poster");
+            if(poster == null)
                 return false;
-            foreach(HtmlElement el in html_doc.GetElementById("poster").GetElementsByTagName("IMG"))
+            foreach(HtmlElement el in poster.GetElementsByTagName("IMG"))
             {
                 attribute = el.GetAttribute("title");
                 if(attribute != "" && attribute != null && attribute.ToLower().StartsWith ("locandina italiana "))
