@@ -79,7 +79,8 @@ namespace Sites
                 if (response.Location != null)
                     head.Append("Location: " + response.Location + "\r\n");
                 head.Append("Content-Type: " + response.ContentType + "\r\n");
-                head.Append("Content-Length: " + response.Body.Length + "\r\nConnection: close\r\n\r\n");
+                // Mono's client reads Proxy-Connection, not Connection, from a proxy's answer to know the socket is not kept.
+                head.Append("Content-Length: " + response.Body.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n");
                 byte[] bytes = Encoding.ASCII.GetBytes(head.ToString());
                 stream.Write(bytes, 0, bytes.Length);
                 stream.Write(response.Body, 0, response.Body.Length);
