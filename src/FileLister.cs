@@ -46,7 +46,7 @@ namespace brivinor
                         {
                             string new_file_name = Path.Combine(Path.GetDirectoryName(item), Path.GetFileNameWithoutExtension(item) + ".TAG");
                             // Look if it Contains TAG
-                            if(!tags_found.Contains(new_file_name))
+                            if(!tags_found.Contains(new_file_name, StringComparer.OrdinalIgnoreCase))
                             {
                                 // No TAG found
                                 FileList.Add(new EditedFile(Path.GetFileName(item), Path.GetDirectoryName(item), Path.GetFileName(item)));
@@ -81,7 +81,7 @@ namespace brivinor
                         {
                             string new_file_name = Path.Combine(Path.GetDirectoryName(item), Path.GetFileNameWithoutExtension(item) + ".TAG");
                             // Look if it Contains TAG
-                            if(!tags_found.Contains(new_file_name))
+                            if(!tags_found.Contains(new_file_name, StringComparer.OrdinalIgnoreCase))
                             {
                                 // No TAG found
                                 FileList.Add(new EditedFile(FolderName, Path.GetDirectoryName(item), Path.GetFileName(item)));

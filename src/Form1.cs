@@ -318,7 +318,7 @@ namespace brivinor
 							}
 						}catch(Exception){
 						}
-						downbrowser=null;
+						downbrowser.Dispose();
 						return;
 					}
 				} else {
@@ -384,10 +384,11 @@ namespace brivinor
 				
 				
 				try {
-					FileStream fs=new FileStream(fullpath,FileMode.Create);
-					BinaryWriter wr=new BinaryWriter(fs);
-					wr.Write(tag.Dump());
-					wr.Close();
+					using(FileStream fs=new FileStream(fullpath,FileMode.Create)) {
+						BinaryWriter wr=new BinaryWriter(fs);
+						wr.Write(tag.Dump());
+						wr.Close();
+					}
 				}
 				catch(Exception he) {
 					MessageBox.Show(he.Message,"Error Writing TAG File!");
@@ -536,25 +537,26 @@ namespace brivinor
 			filename+=".TAG";
 			if(File.Exists(filename)){
 				try {
-					FileStream fs=new FileStream(filename,FileMode.Open,FileAccess.Read);
-					ID3Tag tag=new ID3Tag(encoding);
-					tag.ReadTag(fs,encoding);
-					tb_title.Text=tag.GetTitle(encoding);
-					tb_plot.Text=tag.GetPlot(encoding);
-					tb_year.Text=tag.GetYear(encoding);
-					tb_genre.Text=tag.GetGenres(encoding);
-					tb_cast.Text=tag.GetCast(encoding);
-					tb_director.Text=tag.GetDirector(encoding);
-					cb_rating.SelectedIndex=Utils.DecodeRating(tag.GetRating(encoding));
-					Img=tag.GetPicture();
-					if(Img!=null) {
-						MemoryStream ms=new MemoryStream(Img);
-						picture.Image=new Bitmap(Image.FromStream(ms));
-						lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
-						ms.Close();
-						ms.Dispose();
+					using(FileStream fs=new FileStream(filename,FileMode.Open,FileAccess.Read)) {
+						ID3Tag tag=new ID3Tag(encoding);
+						tag.ReadTag(fs,encoding);
+						tb_title.Text=tag.GetTitle(encoding);
+						tb_plot.Text=tag.GetPlot(encoding);
+						tb_year.Text=tag.GetYear(encoding);
+						tb_genre.Text=tag.GetGenres(encoding);
+						tb_cast.Text=tag.GetCast(encoding);
+						tb_director.Text=tag.GetDirector(encoding);
+						cb_rating.SelectedIndex=Utils.DecodeRating(tag.GetRating(encoding));
+						Img=tag.GetPicture();
+						if(Img!=null) {
+							MemoryStream ms=new MemoryStream(Img);
+							picture.Image=new Bitmap(Image.FromStream(ms));
+							lb_image.Text="Size: "+picture.Image.Width+" x "+picture.Image.Height;
+							ms.Close();
+							ms.Dispose();
+						}
+					    fs.Close();
 					}
-				    fs.Close();
 				}
 				catch(Exception e) {
 					MessageBox.Show(e.Message,"Error Opening TAG File");
@@ -658,15 +660,17 @@ namespace brivinor
 				string databaseFile=Path.Combine(dataFolder,"brivinor.db3");
 				if(File.Exists(databaseFile)) {
 					try {
-						DbConnection connection=new SQLiteConnection("Data Source="+databaseFile);
-						connection.Open();
-						DbCommand cmd=connection.CreateCommand();
-						cmd.CommandText="DELETE FROM shows;";
-						cmd.ExecuteNonQuery();
-						cmd.CommandText="VACUUM;";
-						cmd.ExecuteNonQuery();
-						cmd.Dispose();
-						connection.Close();
+						using(DbConnection connection=new SQLiteConnection("Data Source="+databaseFile)) {
+							connection.Open();
+							using(DbCommand cmd=connection.CreateCommand()) {
+								cmd.CommandText="DELETE FROM shows;";
+								cmd.ExecuteNonQuery();
+								cmd.CommandText="VACUUM;";
+								cmd.ExecuteNonQuery();
+								cmd.Dispose();
+							}
+							connection.Close();
+						}
 						MessageBox.Show("DataBase Cleared");
 				    } catch (Exception ex) {
                         MessageBox.Show(ex.Message,"Error!");
@@ -826,7 +830,7 @@ namespace brivinor
 				gr.Dispose();
 				MemoryStream ms=new MemoryStream();
 				bm.Save(ms,System.Drawing.Imaging.ImageFormat.Jpeg);
-				Img=ms.GetBuffer();
+				Img=ms.ToArray();
 				ms.Dispose();
 				return bm;
 			}
@@ -845,7 +849,7 @@ namespace brivinor
 				}
 			}
 			psp=null;
-			client=null;
+			client.Dispose();
 			return;
 		}
 		
@@ -863,7 +867,7 @@ namespace brivinor
 				}
 			}
 			psp=null;
-			client=null;
+			client.Dispose();
 			return;
 		}
 		
@@ -898,7 +902,7 @@ namespace brivinor
 				psp=null;
 			}
 			
-			client=null;
+			client.Dispose();
 			return saved;
 		}
 
@@ -962,7 +966,7 @@ namespace brivinor
 			catch(Exception ht) {
 				MessageBox.Show(ht.Message);
 			}
-			downbrowser=null;
+			downbrowser.Dispose();
 			f=null;
 		}
 		

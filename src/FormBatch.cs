@@ -812,12 +812,14 @@ namespace brivinor
             tag.SetModificationDate(d.ToString("yyyy-MM-dd'T:'HH':'mm':'ss':'z':'"), encoding);
             try
             {
-                FileStream stream = new FileStream(fullpath, FileMode.Create);
-                BinaryWriter writer = new BinaryWriter(stream);
-                writer.Write(tag.Dump());
-                writer.Close();
-                stream.Close();
-                stream.Dispose();
+                using (FileStream stream = new FileStream(fullpath, FileMode.Create))
+                {
+                    BinaryWriter writer = new BinaryWriter(stream);
+                    writer.Write(tag.Dump());
+                    writer.Close();
+                    stream.Close();
+                    stream.Dispose();
+                }
             }
             catch ( Exception dummy )
             {
@@ -883,12 +885,14 @@ namespace brivinor
             tag.SetModificationDate(d.ToString("yyyy-MM-dd'T:'HH':'mm':'ss':'z':'"), encoding);
             try
             {
-                FileStream stream = new FileStream(fullpath, FileMode.Create);
-                BinaryWriter writer = new BinaryWriter(stream);
-                writer.Write(tag.Dump());
-                writer.Close();
-                stream.Close();
-                stream.Dispose();
+                using (FileStream stream = new FileStream(fullpath, FileMode.Create))
+                {
+                    BinaryWriter writer = new BinaryWriter(stream);
+                    writer.Write(tag.Dump());
+                    writer.Close();
+                    stream.Close();
+                    stream.Dispose();
+                }
             }
             catch (Exception dummy)
             {
@@ -953,12 +957,14 @@ namespace brivinor
             tag.SetModificationDate(d.ToString("yyyy-MM-dd'T:'HH':'mm':'ss':'z':'"), encoding);
             try
             {
-                FileStream stream = new FileStream(fullpath, FileMode.Create);
-                BinaryWriter writer = new BinaryWriter(stream);
-                writer.Write(tag.Dump());
-                writer.Close();
-                stream.Close();
-                stream.Dispose();
+                using (FileStream stream = new FileStream(fullpath, FileMode.Create))
+                {
+                    BinaryWriter writer = new BinaryWriter(stream);
+                    writer.Write(tag.Dump());
+                    writer.Close();
+                    stream.Close();
+                    stream.Dispose();
+                }
             }
             catch (Exception dummy)
             {
@@ -986,7 +992,8 @@ namespace brivinor
             {
                 message = "IMPORTED";
                 // write the tag to a file
-                SaveTag(nfoparser, string_encoding, ftag);
+                if (!SaveTag(nfoparser, string_encoding, ftag))
+                    message = "ERROR";
             }
             else
                 message = "ERROR";
@@ -1069,7 +1076,7 @@ namespace brivinor
             catch (Exception ex)
             {
             }
-            client = null;
+            client.Dispose();
 
         }
 
@@ -1384,45 +1391,50 @@ namespace brivinor
             counter = 0;
             DbConnection cnn = new SQLiteConnection("Data Source=" + db3file);
             cnn.Open();
-            foreach (ListViewItem item in lsv_batchlist.Items)
+            try
             {
-                if (halt_tagging == true)
-                    break;
-
-                // initialize message = string shown in second column of lsv_batchlist
-                message = "";
-
-                EditedFile newfile = (EditedFile)item.Tag;
-
-                if (radioSearch.Checked)        // Internet search
+                foreach (ListViewItem item in lsv_batchlist.Items)
                 {
-                    if(enabled_imdb)
-                        message = tag_file_IMDB(newfile.alias, newfile.name, newfile.path, cnn, imdb_browser);
+                    if (halt_tagging == true)
+                        break;
 
-                    if (enabled_mymovies)
-                        message = tag_file_MyMovies(newfile.alias, newfile.name, newfile.path, cnn, mymovies_browser);
+                    // initialize message = string shown in second column of lsv_batchlist
+                    message = "";
 
-                    System.Threading.Thread.Sleep(500);   // avoid flooding the remote server
+                    EditedFile newfile = (EditedFile)item.Tag;
+
+                    if (radioSearch.Checked)        // Internet search
+                    {
+                        if(enabled_imdb)
+                            message = tag_file_IMDB(newfile.alias, newfile.name, newfile.path, cnn, imdb_browser);
+
+                        if (enabled_mymovies)
+                            message = tag_file_MyMovies(newfile.alias, newfile.name, newfile.path, cnn, mymovies_browser);
+
+                        System.Threading.Thread.Sleep(500);   // avoid flooding the remote server
+                    }
+                    else // when using local NFO
+                    {
+                        message = nfo_import(newfile.name, string_encoding, newfile.path);
+                    }
+
+                    lsv_batchlist.Items[counter].SubItems[1].Text = message;
+                    counter++;
+
+                    this.Text = "Batch Tag - " + selectedpath + " " + counter + "/" + count;
+                    newfile = null;
+                    System.Windows.Forms.Application.DoEvents();
                 }
-                else // when using local NFO
-                {
-                    message = nfo_import(newfile.name, string_encoding, newfile.path);
-                }
-
-                lsv_batchlist.Items[counter].SubItems[1].Text = message;
-                counter++;
-
-                this.Text = "Batch Tag - " + selectedpath + " " + counter + "/" + count;
-                newfile = null;
-                System.Windows.Forms.Application.DoEvents();
             }
-
-            cnn.Close();
-            processing = false;
-            halt_tagging = false;
-            enableOptions();
-            bt_tag.Text = "Tag Files";
-            toolStripStatusLabel.Text = "Ready";
+            finally
+            {
+                cnn.Close();
+                processing = false;
+                halt_tagging = false;
+                enableOptions();
+                bt_tag.Text = "Tag Files";
+                toolStripStatusLabel.Text = "Ready";
+            }
         }
 
         private string GetEpisodeUrlFromDB(DbConnection cnn, string tv_show, string season, string episode)

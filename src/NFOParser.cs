@@ -78,6 +78,7 @@ namespace brivinor
                         // If error occured during Load, something is wrong
                         message = e.Message;
                         xml_doc = null;
+                        return false;
                     }
                 }
             }
@@ -237,7 +238,7 @@ namespace brivinor
                 {
                     // Get URL or File name
                     string img_path = node.InnerText.Trim();
-                    if (img_path.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+                    if (img_path.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || img_path.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                     {
                         // URL
                         if(!DownloadCover(img_path))
@@ -304,6 +305,10 @@ namespace brivinor
             {
                 message = e.Message;
                 return false;
+            }
+            finally
+            {
+                webClient.Dispose();
             }
 
             return true;

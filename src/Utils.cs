@@ -314,7 +314,7 @@ namespace brivinor {
                         case "PG":
                         case "PG-13":
                         case "R":
-                        case "PG-17":
+                        case "NC-17":
                         case "NR":
                             break;
                         case "TV-PG":
@@ -402,7 +402,7 @@ namespace brivinor {
             }
              catch (Exception e) 
             {
-                if(e.GetType().ToString()!="System.ComponentModel.Win32Exception"){
+                if(e.GetType().ToString()=="System.ComponentModel.Win32Exception"){
                     try
                     {
                         ProcessStartInfo Info = new ProcessStartInfo("IExplore.exe", url);

@@ -17,6 +17,7 @@ namespace brivinor
             length = "";
             plot = "";
             director = "";
+            cast = "";
         }
 
         public HTMLMovieParser(HtmlDocument doc) : base (doc)
@@ -29,6 +30,7 @@ namespace brivinor
             length = "";
             plot = "";
             director = "";
+            cast = "";
         }
 
         public string GetTitle()

@@ -257,6 +257,10 @@ namespace brivinor
                 message = e.Message;
                 return false;
             }
+            finally
+            {
+                webClient.Dispose();
+            }
 
             return true;
        }

@@ -67,10 +67,14 @@ namespace brivinor.Tests
             string folder = Ui.TempFolder();
             byte[] tbn = Files.Jpeg(20, 30);
             Files.Write(folder, "one.avi");
-            Files.Write(folder, "one.NFO", Files.Nfo("The Blue House").Replace("<genre>Drama / Comedy</genre>", "<genre>Drama</genre><genre>Comedy</genre>"));
+            Files.Write(folder, "one.NFO", Files.Nfo("The Blue House").Replace("<genre>Drama / Comedy</genre>", "<genre>Drama</genre><genre>Comedy</genre>").Replace("PG-13", "NC-17"));
             File.WriteAllBytes(Path.Combine(folder, "one.TBN"), tbn);
             Files.Write(folder, "two.avi");
             Files.Write(folder, "two.NFO", "<movie><title>Broken");
+            // A tag that can't be written: a folder stands at its path
+            Files.Write(folder, "three.avi");
+            Files.Write(folder, "three.NFO", Files.Nfo("Night Train"));
+            Directory.CreateDirectory(Path.Combine(folder, "three.TAG"));
             FormBatch batch = BatchOn(folder, new UserPreferences { SaveImageinTAG = true });
             Ui.Check(batch, "radioImport", true);
             Ui.Check(batch, "ck_useTBN", true);
@@ -78,12 +82,13 @@ namespace brivinor.Tests
 
             Assert.Equal("IMPORTED", Status(batch, "one.avi"));
             Assert.Equal("ERROR", Status(batch, "two.avi"));
-            Assert.Equal("Batch Tag - " + folder + " 2/2", batch.Text);
+            Assert.Equal("ERROR", Status(batch, "three.avi"));
+            Assert.Equal("Batch Tag - " + folder + " 3/3", batch.Text);
             Assert.False(File.Exists(Path.Combine(folder, "two.TAG")));
             ID3Tag tag = ReadTag(Path.Combine(folder, "one.TAG"));
             Assert.Equal("The Blue House", tag.GetTitle(0));
             Assert.Equal("Drama, Comedy", tag.GetGenres(0));
-            Assert.Equal("PG-13", tag.GetRating(0));
+            Assert.Equal("NC-17", tag.GetRating(0));
             Assert.Equal(tbn, tag.GetPicture());
             batch.Close();
         }

@@ -106,7 +106,13 @@ namespace brivinor.Tests
 
             Ui.Answer(DialogResult.OK, () => Ui.Click(main, "ClearDBToolStripMenuItemClick"));
             Assert.Null(CachedUrl(db3file, "harbor.lights.", "1,2"));
-            batch.Close();
+
+            // A cache without its table: the error ends the run, and the window is left as after a run.
+            File.WriteAllBytes(db3file, new byte[0]);
+            Assert.ThrowsAny<Exception>(() => Ui.Click(batch, "bt_tag_Click"));
+            File.Delete(db3file);
+            Assert.Equal("Tag Files", Ui.Get<Button>(batch, "bt_tag").Text);
+            Assert.Empty(Ui.Answer(DialogResult.OK, batch.Close));
             main.Close();
         }
 

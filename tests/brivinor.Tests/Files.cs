@@ -6,13 +6,18 @@ namespace brivinor.Tests
 {
     static class Files
     {
-        public static byte[] Jpeg(int width, int height)
+        // noise: random pixels, as a photo has, so that the JPEG is large
+        public static byte[] Jpeg(int width, int height, bool noise = false)
         {
             using (Bitmap bm = new Bitmap(width, height))
             using (MemoryStream ms = new MemoryStream())
             {
                 using (Graphics g = Graphics.FromImage(bm))
                     g.Clear(Color.SteelBlue);
+                System.Random random = new System.Random(1);
+                for (int x = 0; noise && x < width; x++)
+                    for (int y = 0; y < height; y++)
+                        bm.SetPixel(x, y, Color.FromArgb(random.Next(256), random.Next(256), random.Next(256)));
                 bm.Save(ms, ImageFormat.Jpeg);
                 return ms.ToArray();
             }

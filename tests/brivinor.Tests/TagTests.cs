@@ -32,8 +32,10 @@ namespace brivinor.Tests
         {
             string folder = Ui.TempFolder();
             Files.Write(folder, "Blue House.avi");
+            Files.Write(folder, "Blue House.TAG", "not a tag");
             Form1 form = MainOn(folder);
-            Select(form, "Blue House.avi");
+            // A tag that can't be read is shown as an error, and the file is left free to be saved over
+            Assert.Single(Ui.Answer(DialogResult.OK, () => Select(form, "Blue House.avi")));
             Assert.Equal("Blue House", Ui.Get<TextBox>(form, "tb_search").Text);
             Ui.Get<TextBox>(form, "tb_title").Text = "The Blue House";
             Ui.Get<TextBox>(form, "tb_plot").Text = "A family moves in.";
@@ -49,7 +51,7 @@ namespace brivinor.Tests
             Ui.Check(form, "saveImageMenuOptions", true);
             Ui.Check(form, "saveFolderjpgToolStripMenuItem", true);
             Assert.True(Ui.Get<Button>(form, "bt_save").Enabled);
-            Ui.Click(form, "Bt_saveClick");
+            Assert.Empty(Ui.Answer(DialogResult.OK, () => Ui.Click(form, "Bt_saveClick")));
             Assert.Equal(img, File.ReadAllBytes(Path.Combine(folder, "Folder.jpg")));
 
             Ui.Click(form, "Bt_clearClick");
@@ -166,7 +168,7 @@ namespace brivinor.Tests
         {
             string folder = Ui.TempFolder();
             byte[] thumb = Files.Jpeg(30, 20);
-            byte[] tbn = Files.Jpeg(800, 600);
+            byte[] tbn = Files.Jpeg(800, 600, true);
             File.WriteAllBytes(Path.Combine(folder, "cover.jpg"), thumb);
             Files.Write(folder, "one.avi");
             Files.Write(folder, "one.NFO", Files.Nfo("The Blue House", Path.Combine(folder, "cover.jpg")));
@@ -197,6 +199,8 @@ namespace brivinor.Tests
             Ui.Click(form, "Bt_nfoClick");
             // A picture over 500 px is resized to 500 px at most
             Assert.Equal("Size: 500 x 375", Ui.Get<Label>(form, "lb_image").Text);
+            // and kept as the JPEG alone, which ends with its end marker
+            Assert.Equal(0xD9, Form1.Img[Form1.Img.Length - 1]);
 
             Select(form, "two.avi");
             var texts = Ui.Answer(DialogResult.OK, () => Ui.Click(form, "Bt_nfoClick"));
